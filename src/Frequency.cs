@@ -14,7 +14,7 @@ namespace SerialPortCIVMessageProcessor
         public double MHz
         {
             get => Hz / 1000000.0;
-            set => Hz = (int) (value * 1000000.0);
+            set => Hz = (int) Math.Round(value * 1000000.0);
         }
 
         public Frequency(int value)
