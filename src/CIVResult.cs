@@ -20,17 +20,12 @@ namespace SerialPortCIVMessageProcessor
         public List<byte> Data { get; set; } = new List<byte>();
 
         /// <summary>
-        /// The frame in the same layout as <c>CIVCommand.ToByteArray</c>, so an echo of a sent
-        /// command gives the same bytes.
+        /// The frame in <c>CIVCommand.ToByteArray</c>'s layout, which builds it, so an echo of a
+        /// sent command gives the same bytes.
         /// </summary>
         public byte[] ToByteArray()
         {
-            var l = new List<byte> { 0xfe, 0xfe, Recipient, Sender, Command };
-            if (SubCommand != null)
-                l.AddRange(SubCommand);
-            l.AddRange(Data);
-            l.Add(0xfd);
-            return l.ToArray();
+            return new CIVCommand(0, Sender, Recipient, Command, SubCommand, Data.ToArray()).ToByteArray();
         }
     }
 }

@@ -41,7 +41,7 @@ void Answer(byte[] frame)
             store["05"] = data;
             Send(sender, 0xFB);
             if (IsOn(0x71))
-                Write(new byte[] { 0xFE, 0xFE, 0x00, address, 0x00 }.Concat(data).Append((byte)0xFD).ToArray());
+                Send(0x00, new byte[] { 0x00 }.Concat(data).ToArray());
             return;
         case 0x03 when data.Length == 0:
             if (store.TryGetValue("05", out var frequency))
