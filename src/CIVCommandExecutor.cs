@@ -217,10 +217,10 @@ namespace SerialPortCIVMessageProcessor
 		public static CIVCommand BuildCIVCommand(byte recipient, byte command, byte[] subCommand, byte[] data)
 		{
 			// The counter is static, so every executor instance draws from the same sequence and
-			// response handlers can tell their own replies apart by number. Interlocked keeps two
-			// concurrent builders from both incrementing from the same value.
-			Interlocked.Increment(ref SequenceNumber);
-			return new CIVCommand(SequenceNumber, CIVCommandProcessor.ControllerAddress, recipient, command, subCommand, data);
+			// response handlers can tell their own replies apart by number. The value Interlocked
+			// returns is used, so two concurrent builders never get the same number.
+			var sequenceNumber = Interlocked.Increment(ref SequenceNumber);
+			return new CIVCommand(sequenceNumber, CIVCommandProcessor.ControllerAddress, recipient, command, subCommand, data);
 		}
 
 		public async Task<string> GetStringAsync(byte command, byte[] subCommand)
@@ -399,6 +399,7 @@ namespace SerialPortCIVMessageProcessor
 			// The timeout error handler - errors with error message is return if one of OUR commmands times out
 			EventHandler<CIVEventArgs> TimeoutErrorHandler = (sender, e) =>
 			{
+				if (e.Command.SequenceNumber != command.SequenceNumber) return;
 				Log.Debug("In executor timeout occurred for command {SequenceNumber}", e.Command.SequenceNumber);
 				tcs.TrySetException(new TimeoutException("CI-V command timed out " + e.ErrorMessage));
 			};
@@ -473,6 +474,7 @@ namespace SerialPortCIVMessageProcessor
 			// The timeout error handler - errors with error message is return if one of OUR commmands times out
 			EventHandler<CIVEventArgs> TimeoutErrorHandler = (sender, e) =>
 			{
+				if (e.Command.SequenceNumber != command.SequenceNumber) return;
 				Log.Debug("In executor timeout occurred for command {SequenceNumber}", e.Command.SequenceNumber);
 				tcs.TrySetException(new TimeoutException("CI-V command timed out " + e.ErrorMessage));
 			};
@@ -558,12 +560,13 @@ namespace SerialPortCIVMessageProcessor
 			// Register our cancellation delegate that is called when the cancellation token in our arg list is
 			// canceled so we can kill our task completation source and stop waiting for events
 			
+			var cancellationRegistration = default(CancellationTokenRegistration);
 			if (cancellationToken != CancellationToken.None)
 			{
 				// This runs on the thread that cancels the token. It first tells the processor to
 				// drop every command in the batch, then ends the wait with TrySetCanceled, which
 				// makes the await throw TaskCanceledException.
-				cancellationToken.Register(() =>
+				cancellationRegistration = cancellationToken.Register(() =>
 				{
 					Log.Debug("Cancellation received");
 					foreach (var command in commandList)
@@ -580,6 +583,7 @@ namespace SerialPortCIVMessageProcessor
 			// The timeout error handler - errors with error message is return if one of OUR commmands times out
 			EventHandler<CIVEventArgs> TimeoutErrorHandler = (sender, e) =>
 			{
+				if (FindSequenceNumberPosition(commandList, e.Command.SequenceNumber) == -1) return;
 				Log.Debug("Timeout error in ProcessMultipleAckNakCommandsAsync()");
 
 				// Cancel all our commands
@@ -659,6 +663,7 @@ namespace SerialPortCIVMessageProcessor
 				// Unhook the event handlers no matter what
 				Processor.TimeOutError -= TimeoutErrorHandler;
 				Processor.ResponseReceived -= ResponseReceivedHandler;
+				cancellationRegistration.Dispose();
 			}
 		}
 
@@ -690,9 +695,10 @@ namespace SerialPortCIVMessageProcessor
 
 			// Register our cancellation delegate that is called when the cancellation token in our arg list is
 			// canceled so we can kill our task completation source and stop waiting for events
+			var cancellationRegistration = default(CancellationTokenRegistration);
 			if (cancellationToken != CancellationToken.None)
 			{
-				cancellationToken.Register(() =>
+				cancellationRegistration = cancellationToken.Register(() =>
 				{
 					Log.Debug("Cancellation received");
 					foreach (var command in commandList)
@@ -711,6 +717,7 @@ namespace SerialPortCIVMessageProcessor
 			// The timeout error handler - errors with error message is return if one of OUR commmands times out
 			EventHandler<CIVEventArgs> TimeoutErrorHandler = (sender, e) =>
 			{
+				if (FindSequenceNumberPosition(commandList, e.Command.SequenceNumber) == -1) return;
 				// Cancel all our commands
 				foreach (var command in commandList)
 				{
@@ -783,6 +790,7 @@ namespace SerialPortCIVMessageProcessor
 				// Unhook the event handlers no matter what
 				Processor.TimeOutError -= TimeoutErrorHandler;
 				Processor.ResponseReceived -= ResponseReceivedHandler;
+				cancellationRegistration.Dispose();
 			}
 		}
 

@@ -154,16 +154,14 @@ namespace SerialPortCIVMessageProcessor
             }
 
             // Reference counted. Only the first Start, or a Start after a Stop, hooks the handlers
-            // and opens the port. If the port is already open it returns before IsRunning is set.
+            // and opens the port. A port the caller already opened is used as it is.
             if (Interlocked.Increment(ref openCounter) == 1 || IsRunning == false)
             {
-                // Returning here leaves the handlers unhooked.
-                if (serialPort.IsOpen) return;
-
                 Log.Debug("Opening serial port");
                 serialPort.DataReceived += DataReceivedHandler;
                 serialPort.ErrorReceived += ErrorReceivedHandler;
-                serialPort.Open();
+                if (!serialPort.IsOpen)
+                    serialPort.Open();
             }
 
             IsRunning = true;
@@ -244,10 +242,12 @@ namespace SerialPortCIVMessageProcessor
                     sendQueue.Add(command);
                     return;
                 }
+
+                // Claimed under the lock, so a second caller finds the processor busy and queues
+                // while this direct send runs after the lock is released.
+                currentState = ProcessingStates.WaitingForResponse;
             }
 
-            // The state is tested under the lock, but this direct send runs after the lock is
-            // released.
             retryCounter = 0;
             lastExceptionMessage = "";
             Log.Debug("Processor: Queue empty, sending command {SequenceNumber}", command.SequenceNumber);
@@ -384,7 +384,7 @@ namespace SerialPortCIVMessageProcessor
                 {
                     // Acknowledgement frames carry the ack or nak byte as their first data byte
                     // and no command byte.
-                    if (m.Data[0] == 0xfb || m.Data[0] == 0xfa)
+                    if (m.Data.Count > 0 && (m.Data[0] == 0xfb || m.Data[0] == 0xfa))
                     {
                         Log.Debug("ACK/NAK received");
                         ProcessAckNakMessage(m);
@@ -632,7 +632,8 @@ namespace SerialPortCIVMessageProcessor
                 timeoutTimer.AutoReset = false;
             }
 
-            timeoutTimer.Interval = ms;
+            // The timer refuses a zero interval, so a zero backoff waits the shortest one it takes.
+            timeoutTimer.Interval = Math.Max(ms, 1);
             timeoutTimer.Enabled = true;
         }
 

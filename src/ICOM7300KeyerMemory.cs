@@ -57,7 +57,7 @@ namespace SerialPortCIVMessageProcessor
         /// </exception>
         ///
         /// <exception cref="InvalidDataException">
-        /// If the text contains characters that are not allowed.
+        /// If the text contains characters that are not allowed, or there is no comma.
         /// </exception>
         public ICOM7300KeyerMemory(string csv)
         {
@@ -131,13 +131,16 @@ namespace SerialPortCIVMessageProcessor
         /// </summary>
         ///
         /// <exception cref="InvalidDataException">
-        /// If the text contains characters that are not allowed.
+        /// If the text contains characters that are not allowed, or there is no comma.
         /// </exception>
         private void FromCSV(string csv)
         {
-            // A limit of 2 keeps commas in the text, which are allowed characters. Input without a
-            // comma throws IndexOutOfRangeException.
+            // A limit of 2 keeps commas in the text, which are allowed characters.
             var parameters = csv.Split(new char[] { ',' }, 2);
+            if (parameters.Length < 2)
+            {
+                throw new InvalidDataException("Keyer memory must be a channel number, a comma and the text");
+            }
 
             // Channel number
             if (byte.TryParse(parameters[0], out byte channelNumber))

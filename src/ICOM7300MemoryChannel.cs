@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.ComponentModel;
+using System.Globalization;
 using System.Linq;
 using System.Text;
 
@@ -620,11 +621,11 @@ namespace SerialPortCIVMessageProcessor
             ms.Append(delimiter);
             ms.Append(ToneSetting.ToString());
             ms.Append(delimiter);
-            // The floats use the current culture. A comma decimal separator would add fields and
-            // break FromCSV's split.
-            ms.Append(RepeaterToneFrequency.ToString());
+            // The floats use the invariant culture, so a comma decimal separator never adds fields
+            // that would break FromCSV's split.
+            ms.Append(RepeaterToneFrequency.ToString(CultureInfo.InvariantCulture));
             ms.Append(delimiter);
-            ms.Append(ToneSquelchFrequency.ToString());
+            ms.Append(ToneSquelchFrequency.ToString(CultureInfo.InvariantCulture));
             ms.Append(delimiter);
             ms.Append(SplitFrequency.ToString());
             ms.Append(delimiter);
@@ -636,9 +637,9 @@ namespace SerialPortCIVMessageProcessor
             ms.Append(delimiter);
             ms.Append(SplitToneType.ToString());
             ms.Append(delimiter);
-            ms.Append(SplitRepeaterToneFrequency.ToString());
+            ms.Append(SplitRepeaterToneFrequency.ToString(CultureInfo.InvariantCulture));
             ms.Append(delimiter);
-            ms.Append(SplitToneSquelchFrequency.ToString());
+            ms.Append(SplitToneSquelchFrequency.ToString(CultureInfo.InvariantCulture));
             ms.Append(delimiter);
             ms.Append(MemoryName);
 
@@ -743,7 +744,7 @@ namespace SerialPortCIVMessageProcessor
             }
 
             // Repeater tone frequency
-            if (float.TryParse(parameters[8], out float frequencyTone))
+            if (float.TryParse(parameters[8], NumberStyles.Float, CultureInfo.InvariantCulture, out float frequencyTone))
             {
                 RepeaterToneFrequency = frequencyTone;
             }
@@ -753,7 +754,7 @@ namespace SerialPortCIVMessageProcessor
             }
 
             // Tone squelch frequency
-            if (float.TryParse(parameters[9], out frequencyTone))
+            if (float.TryParse(parameters[9], NumberStyles.Float, CultureInfo.InvariantCulture, out frequencyTone))
             {
                 ToneSquelchFrequency = frequencyTone;
             }
@@ -813,7 +814,7 @@ namespace SerialPortCIVMessageProcessor
             }
 
             // Split repeater tone frequency
-            if (float.TryParse(parameters[15], out frequencyTone))
+            if (float.TryParse(parameters[15], NumberStyles.Float, CultureInfo.InvariantCulture, out frequencyTone))
             {
                 SplitRepeaterToneFrequency = frequencyTone;
             }
@@ -823,7 +824,7 @@ namespace SerialPortCIVMessageProcessor
             }
 
             // Split tone squelch frequency
-            if (float.TryParse(parameters[16], out frequencyTone))
+            if (float.TryParse(parameters[16], NumberStyles.Float, CultureInfo.InvariantCulture, out frequencyTone))
             {
                 SplitToneSquelchFrequency = frequencyTone;
             }

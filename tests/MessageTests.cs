@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using SerialPortCIVMessageProcessor;
 using Xunit;
@@ -61,6 +62,18 @@ namespace SerialPortCIVMessageProcessor.Tests
             Assert.Equal(new byte[] { 0x00, 0x12, 0x12, 0x00, 0x40, 0x07, 0x14, 0x00 }, bytes[..8]);
             Assert.Equal(Channel, new ICOM7300MemoryChannel(bytes).ToCSV());
 
+            // A culture with a decimal comma writes and reads the same text.
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(Channel, new ICOM7300MemoryChannel(Channel).ToCSV());
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
             var blank = new ICOM7300MemoryChannel(new byte[] { 0x00, 0x05, 0xFF });
             Assert.True(blank.IsEmpty);
             Assert.Equal(5, blank.ChannelNumber);
@@ -89,6 +102,7 @@ namespace SerialPortCIVMessageProcessor.Tests
 
             Assert.Equal(0, new ICOM7300KeyerMemory("9,TEST").ChannelNumber);
             Assert.Throws<InvalidDataException>(() => new ICOM7300KeyerMemory("1,CQ-TEST"));
+            Assert.Throws<InvalidDataException>(() => new ICOM7300KeyerMemory("5"));
         }
     }
 }

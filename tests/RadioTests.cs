@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO.Ports;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -196,6 +197,59 @@ namespace SerialPortCIVMessageProcessor.Tests
             finally
             {
                 nobody.Close();
+            }
+        }
+
+        [Fact]
+        public async Task ATimeoutFailsOnlyItsOwnCommandAndTheQueueGoesOn()
+        {
+            Radio.Processor.RetryCount = 1;
+            Radio.Processor.CommandTimeoutInterval = 2000;
+            Radio.Processor.PacingInterval = 0;
+            // The read for nobody goes out first; the others queue behind it and are sent after it
+            // has timed out.
+            var nobody = Radio.ProcessCommandWithDataAsync(CIVCommandExecutor.BuildCIVCommand(0x98, 0x19, new byte[] { 0x00 }, null));
+            var set = Radio.SetOperatingFrequencyAsync(new Frequency(3573000));
+            var get = Radio.GetOperatingFrequencyAsync();
+            var setBoth = Radio.ProcessMultipleAckNakCommandsAsync(new List<CIVCommand>
+            {
+                CIVCommandExecutor.BuildCIVCommand(0x94, 0x05, null, new Frequency(7074000).ToByteArray()),
+                CIVCommandExecutor.BuildCIVCommand(0x94, 0x05, null, new Frequency(14074000).ToByteArray())
+            });
+            var getBoth = Radio.ProcessMultipleCommandsWithDataAsync(new List<CIVCommand>
+            {
+                CIVCommandExecutor.BuildCIVCommand(0x94, 0x03, null, null),
+                CIVCommandExecutor.BuildCIVCommand(0x94, 0x19, new byte[] { 0x00 }, null)
+            });
+
+            await Assert.ThrowsAsync<TimeoutException>(() => nobody);
+            Assert.True(await Within(set));
+            Assert.Equal(3573000, (await Within(get)).Hz);
+            Assert.Equal(new[] { true, true }, await Within(setBoth));
+            var read = await Within(getBoth);
+            Assert.Equal(14074000, new Frequency(read[0]).Hz);
+            Assert.Equal(new byte[] { 0x94 }, read[1]);
+        }
+
+        [Fact]
+        public async Task ProcessorStartsOnAPortTheCallerOpened()
+        {
+            Radio.Close();
+            var port = new SerialPort(Port, 19200);
+            port.Open();
+            var processor = new CIVCommandProcessor(port);
+            processor.Start();
+            try
+            {
+                Assert.True(processor.IsRunning);
+                var response = new TaskCompletionSource<CIVEventArgs>();
+                processor.ResponseReceived += (sender, e) => response.TrySetResult(e);
+                processor.SendCommand(CIVCommandExecutor.BuildCIVCommand(0x94, 0x19, new byte[] { 0x00 }, null));
+                Assert.Equal(new byte[] { 0x94 }, ((CIVDataEventArgs)await Within(response.Task)).CIVData.Data);
+            }
+            finally
+            {
+                processor.Stop();
             }
         }
 
