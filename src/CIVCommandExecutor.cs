@@ -226,10 +226,10 @@ namespace SerialPortCIVMessageProcessor
 		public async Task<string> GetStringAsync(byte command, byte[] subCommand)
 		{
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
 
 			// Send the command and wait for a response
-			byte[] CIVData = await ProcessCommandWithDataAsync(uiCommand);
+			byte[] CIVData = await ProcessCommandWithDataAsync(civCommand);
 
 			// Data is a string in ASCII format
 			return Encoding.UTF8.GetString(CIVData);
@@ -241,29 +241,29 @@ namespace SerialPortCIVMessageProcessor
 			byte[] data = Utility.ConvertStringToByteArray(value, maxLength);
 
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, data);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, data);
 
-			return await ProcessAckNakCommandAsync(uiCommand);
+			return await ProcessAckNakCommandAsync(civCommand);
 		}
 
 		public async Task<Boolean> SetBooleanAsync(byte command, byte[] subCommand, Boolean value)
 		{
-			CIVCommand uiCommand;
+			CIVCommand civCommand;
 			// A boolean is sent as a single data byte, 0x01 for true and 0x00 for false.
 			if (value)
-				uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, new byte[] { 0x01 });
+				civCommand = BuildCIVCommand(CIVAddress, command, subCommand, new byte[] { 0x01 });
 			else
-				uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, new byte[] { 0x00 });
+				civCommand = BuildCIVCommand(CIVAddress, command, subCommand, new byte[] { 0x00 });
 
-			return await ProcessAckNakCommandAsync(uiCommand);
+			return await ProcessAckNakCommandAsync(civCommand);
 		}
 
 		public async Task<Boolean> GetBooleanAsync(byte command, byte[] subCommand)
 		{
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
 
-			byte[] CIVData = await ProcessCommandWithDataAsync(uiCommand);
+			byte[] CIVData = await ProcessCommandWithDataAsync(civCommand);
 			// Only the value 0x01 reads as true; any other first byte reads as false. An empty
 			// reply makes the index throw.
 			if (CIVData[0] == 0x1)
@@ -275,41 +275,41 @@ namespace SerialPortCIVMessageProcessor
 		public async Task<byte[]> GetByteArrayAsync(byte command, byte[] subCommand)
 		{
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
 
 			// Send the command and wait for a response
-			return await ProcessCommandWithDataAsync(uiCommand);
+			return await ProcessCommandWithDataAsync(civCommand);
 		}
 
 		public async Task<Boolean> SetByteArrayAsync(byte command, byte[] subCommand, byte[] value)
 		{
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, value);
-			return await ProcessAckNakCommandAsync(uiCommand);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, value);
+			return await ProcessAckNakCommandAsync(civCommand);
 		}
 
 		public async Task<byte> GetByteAsync(byte command, byte[] subCommand)
 		{
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
 
-			byte[] CIVData = await ProcessCommandWithDataAsync(uiCommand);
+			byte[] CIVData = await ProcessCommandWithDataAsync(civCommand);
 			// Only the first byte of the reply is used; any further bytes are dropped.
 			return CIVData[0];
 		}
 
 		public async Task<Boolean> SetByteAsync(byte command, byte[] subCommand, byte value)
 		{
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, new byte[] { value });
-			return await ProcessAckNakCommandAsync(uiCommand);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, new byte[] { value });
+			return await ProcessAckNakCommandAsync(civCommand);
 		}
 
 		public async Task<byte> GetBCD2DigitAsync(byte command, byte[] subCommand)
 		{
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
 
 			// Send the command and wait for a response
-			var CIVData = await ProcessCommandWithDataAsync(uiCommand);
+			var CIVData = await ProcessCommandWithDataAsync(civCommand);
 
 			// Packed BCD uses the high nibble for tens and the low nibble for units. For example,
 			// 0x47 gives 4*10 + 7 = 47.
@@ -323,19 +323,17 @@ namespace SerialPortCIVMessageProcessor
 			// Each digit character minus '0' (0x30) gives its numeric value, and two digits are
 			// packed into one byte. For example, 47 becomes "47" and then 0x47.
 			byte[] data = new byte[] { (byte)(((bcdString[0] - 0x30) << 4) | (bcdString[1] - 0x30)) };
-            CIVCommand uiCommand;
-
-            uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, data);
-            return await ProcessAckNakCommandAsync(uiCommand);
+            CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, data);
+            return await ProcessAckNakCommandAsync(civCommand);
 		}
 
 		public async Task<byte> GetBCD3DigitAsync(byte command, byte[] subCommand)
 		{
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
 
 			// Send the command and wait for a response
-			var CIVData = await ProcessCommandWithDataAsync(uiCommand);
+			var CIVData = await ProcessCommandWithDataAsync(civCommand);
 
 			// The first byte holds the hundreds digit on its own, and the second byte packs tens
 			// and units. For example, 0x02, 0x55 gives 200 + 50 + 5 = 255. The result is returned
@@ -349,19 +347,17 @@ namespace SerialPortCIVMessageProcessor
 			// The hundreds digit goes unpacked into the first byte and the last two digits are
 			// packed into the second. For example, 123 becomes 0x01, 0x23.
 			byte[] data = new byte[] {(byte)(bcdString[0] - 0x30), (byte)(((bcdString[1] - 0x30) << 4) | (bcdString[2] - 0x30))};
-			CIVCommand uiCommand;
-
-			uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, data);
-			return await ProcessAckNakCommandAsync(uiCommand);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, data);
+			return await ProcessAckNakCommandAsync(civCommand);
 		}
 
 		public async Task<int> GetBCD4DigitAsync(byte command, byte[] subCommand)
 		{
 			// Build the command
-			CIVCommand uiCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress, command, subCommand, null);
 
 			// Send the command and wait for a response
-			var CIVData = await ProcessCommandWithDataAsync(uiCommand);
+			var CIVData = await ProcessCommandWithDataAsync(civCommand);
 
 			// Two packed bytes give four digits. For example, 0x12, 0x34 gives 1000 + 200 + 30 + 4
 			// = 1234.
@@ -375,10 +371,8 @@ namespace SerialPortCIVMessageProcessor
 			string bcdString = value.ToString("0000");
 			byte[] data = new byte[] { (byte)(((bcdString[0] - 0x30) << 4) | (bcdString[1] - 0x30)),
 				(byte)(((bcdString[2] - 0x30) << 4) | (bcdString[3] - 0x30))};
-			CIVCommand uiCommand;
-
-			uiCommand = BuildCIVCommand(CIVAddress,command, subCommand, data);
-			return await ProcessAckNakCommandAsync(uiCommand);
+			CIVCommand civCommand = BuildCIVCommand(CIVAddress,command, subCommand, data);
+			return await ProcessAckNakCommandAsync(civCommand);
 		}
 
 		/// <summary>
@@ -423,7 +417,7 @@ namespace SerialPortCIVMessageProcessor
 						Log.Debug("In executor received ACK/NAK for command sequence number {SequenceNumber}", ackNakEvent.Command.SequenceNumber);
 						// A NAK is returned as false rather than thrown; only timeouts and
 						// unexpected data replies become exceptions.
-						Boolean result = (ackNakEvent.AckNak == CIVAckNakEventArgs.AckNakType.Ack) ? true : false;  // Save the result
+						Boolean result = ackNakEvent.AckNak == CIVAckNakEventArgs.AckNakType.Ack;  // Save the result
 						// TrySetResult and TrySetException do nothing once the task has completed,
 						// so a late timeout after the answer (or the reverse) does not throw.
 						tcs.TrySetResult(result);                                   // We are done, set our result
@@ -492,12 +486,12 @@ namespace SerialPortCIVMessageProcessor
 					// Check to see if it is an Data event returned
 					if (e is CIVDataEventArgs)
 					{
-						var dataEvente = (CIVDataEventArgs)e;
-						Log.Debug("Received data for command sequence number {SequenceNumber}", dataEvente.Command.SequenceNumber);
-						Log.Verbose("{Data}", Utility.FormatByteArray(dataEvente.CIVData.Data.ToArray()));
+						var dataEvent = (CIVDataEventArgs)e;
+						Log.Debug("Received data for command sequence number {SequenceNumber}", dataEvent.Command.SequenceNumber);
+						Log.Verbose("{Data}", Utility.FormatByteArray(dataEvent.CIVData.Data.ToArray()));
 						// The reply bytes are copied into a new array, so the caller gets its own
 						// buffer.
-						byte[] result = dataEvente.CIVData.Data.ToArray();			// Save the result
+						byte[] result = dataEvent.CIVData.Data.ToArray();			// Save the result
 						tcs.TrySetResult(result);                                   // We are done, set our result
 					}
 					else  // It is not an ack/Data event must be something else
@@ -613,7 +607,7 @@ namespace SerialPortCIVMessageProcessor
 					{
 						var ackNakEvent = (CIVAckNakEventArgs)e;
 						Log.Debug("Received response for command sequence {SequenceNumber} {ACKNAK}", ackNakEvent.Command.SequenceNumber, ackNakEvent.AckNak);
-						resultList[sequenceNumberPosition] = (ackNakEvent.AckNak == CIVAckNakEventArgs.AckNakType.Ack) ? true : false;  // Save the result
+						resultList[sequenceNumberPosition] = ackNakEvent.AckNak == CIVAckNakEventArgs.AckNakType.Ack;  // Save the result
 						// The task completes only when every command in the list has been
 						// answered. A count that never reaches commandList.Count leaves the await
 						// waiting until a timeout or cancellation.
