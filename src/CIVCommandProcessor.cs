@@ -318,7 +318,7 @@ namespace SerialPortCIVMessageProcessor
                 Log.Debug("Framing error, sending jamming signal");
                 try
                 {
-                    byte[] s = {JammingByte, 0xfc, 0xfc, 0xfc};
+                    byte[] s = {JammingByte, JammingByte, JammingByte, JammingByte};
 
                     sp.Write(s, 0, s.Length);
                 }

@@ -96,7 +96,7 @@ namespace SerialPortCIVMessageProcessor
             var byteArray = await GetByteArrayAsync(0x1A, new byte[] { 0x05, 0x00, 0x31 });
             // ByteArrayToSplitOffset yields Hz, and dividing by 1,000,000 gives MHz. For example,
             // 600000 becomes 0.6.
-            return (float)(ByteArrayToSplitOffset(byteArray) / 1000000.0f);
+            return ByteArrayToSplitOffset(byteArray) / 1000000.0f;
         }
 
         /// <summary>
@@ -120,7 +120,7 @@ namespace SerialPortCIVMessageProcessor
         {
             Log.Debug("Getting FMSplitOffset50Mhz");
             var byteArray = await GetByteArrayAsync(0x1A, new byte[] { 0x05, 0x00, 0x32 });
-            return (float)(ByteArrayToSplitOffset(byteArray) / 1000000.0f);
+            return ByteArrayToSplitOffset(byteArray) / 1000000.0f;
         }
 
         /// <summary>
@@ -185,7 +185,7 @@ namespace SerialPortCIVMessageProcessor
             // The channel is addressed as a 0x00 prefix followed by the channel number in BCD. For
             // example, channel 42 sends 0x00 0x42. Valid channels are 1..99, and a number above 99
             // cannot be encoded as a two-digit BCD byte.
-            var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[1] { 0x00 }, new byte[] { 0x00, ConvertByteToBCD(channelNumber) });
+            var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[] { 0x00 }, new byte[] { 0x00, ConvertByteToBCD(channelNumber) });
             var dataArray = await ProcessCommandWithDataAsync(civCommand);
             return new ICOM7300MemoryChannel(dataArray);
         }
@@ -204,7 +204,7 @@ namespace SerialPortCIVMessageProcessor
             // returned by ProcessMultipleCommandsWithDataAsync.
             for (byte count = 0; count < MaxMemoryChannels; count++)
             {
-                var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[1] { 0x00 }, new byte[] { 0x00, ConvertByteToBCD((byte)(count + 1)) });
+                var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[] { 0x00 }, new byte[] { 0x00, ConvertByteToBCD((byte)(count + 1)) });
                 commandList.Add(civCommand);
             }
 
@@ -230,7 +230,7 @@ namespace SerialPortCIVMessageProcessor
             // The channel's own ToByteArray supplies the channel number together with its
             // settings. The channel written is therefore taken from the object, not from a
             // separate argument.
-            var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[1] { 0x00 }, channel.ToByteArray());
+            var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[] { 0x00 }, channel.ToByteArray());
             return await ProcessAckNakCommandAsync(civCommand);
         }
 
@@ -246,7 +246,7 @@ namespace SerialPortCIVMessageProcessor
             // by index.
             foreach (var channel in channelList)
             {
-                var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[1] { 0x00 }, channel.ToByteArray());
+                var civCommand = BuildCIVCommand(CIVAddress, 0x1A, new byte[] { 0x00 }, channel.ToByteArray());
                 commandList.Add(civCommand);
             }
 
@@ -2031,7 +2031,7 @@ namespace SerialPortCIVMessageProcessor
         {
             Log.Debug("Getting radio CI-V address");
             // The radio address reply is returned as a raw byte, not as BCD.
-            return await GetByteAsync(0x19, new byte[1] { 0x00 });
+            return await GetByteAsync(0x19, new byte[] { 0x00 });
         }
 
         /// <summary>
@@ -2044,7 +2044,7 @@ namespace SerialPortCIVMessageProcessor
             Log.Debug("Setting radio CI-V address");
             // Changing the address alters which CI-V address the radio answers to. Commands built
             // from this instance keep using the CIVAddress it was constructed with.
-            return await SetByteAsync(0x19, new byte[1] { 0x00 }, address);
+            return await SetByteAsync(0x19, new byte[] { 0x00 }, address);
         }
 
         /// <summary>

@@ -475,7 +475,7 @@ namespace SerialPortCIVMessageProcessor
             {
                 // An empty channel is written as just the number plus 0xFF, the same marker
                 // FromByteArray treats as blank.
-                dataList.Add((byte)(0xFF));
+                dataList.Add((byte)0xFF);
             }
             return dataList.ToArray();
         }
@@ -523,9 +523,9 @@ namespace SerialPortCIVMessageProcessor
             // Rounding follows ToString, and values of 100000 or more produce more than six
             // digits, of which only the first six are used.
             string frequencyString = (toneFrequency * 10.0f).ToString("000000");
-            dataList.Add((byte)(((frequencyString[0] - 48) << 4) | (frequencyString[1] - 48)));
-            dataList.Add((byte)(((frequencyString[2] - 48) << 4) | (frequencyString[3] - 48)));
-            dataList.Add((byte)(((frequencyString[4] - 48) << 4) | (frequencyString[5] - 48)));
+            dataList.Add((byte)(((frequencyString[0] - '0') << 4) | (frequencyString[1] - '0')));
+            dataList.Add((byte)(((frequencyString[2] - '0') << 4) | (frequencyString[3] - '0')));
+            dataList.Add((byte)(((frequencyString[4] - '0') << 4) | (frequencyString[5] - '0')));
 
             return dataList.ToArray();
         }

@@ -174,22 +174,17 @@ namespace SerialPortCIVMessageProcessor
             // The 100 kHz digit, which is the last of the three decimals, goes in the high nibble
             // of the first byte, matching ByteArrayToSplitOffset's 1000s place. The 100 Hz nibble
             // is always 0.
-            byte tempByte = (byte)((frequencyString[5] - 48) << 4);
-            dataList.Add(tempByte);
-            tempByte = (byte)(((frequencyString[3] - 48) << 4) | (frequencyString[4] - 48));
-            dataList.Add(tempByte);
-            tempByte = (byte)(frequencyString[1] - 48);
-            dataList.Add(tempByte);
+            dataList.Add((byte)((frequencyString[5] - '0') << 4));
+            dataList.Add((byte)(((frequencyString[3] - '0') << 4) | (frequencyString[4] - '0')));
+            dataList.Add((byte)(frequencyString[1] - '0'));
             if (frequencyString[0] == '+')
             {
-                tempByte = 0x00;
+                dataList.Add(0x00);
             }
             else
             {
-                tempByte = 0x01;
+                dataList.Add(0x01);
             }
-
-            dataList.Add(tempByte);
 
             return dataList.ToArray();
         }
