@@ -11,7 +11,7 @@ using Xunit;
 namespace SerialPortCIVMessageProcessor.Tests
 {
     /// <summary>
-    /// The radio's jobs, through ICOM7300 against the radio stand-in.
+    /// The radio's commands, through ICOM7300 against the radio stand-in.
     /// </summary>
     public class RadioTests : RadioTest
     {
